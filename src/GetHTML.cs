@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace GISO
+{
+    public class GetHTML
+    {
+
+        public HtmlDocument GetHTMLFromString(string url)
+        {
+            HtmlDocument x;
+
+
+            
+            
+            
+            WebBrowser Browser = new WebBrowser();
+            Browser.Navigate(url);
+
+            Application.DoEvents();
+            while (Browser.ReadyState != WebBrowserReadyState.Complete)
+            {
+                Application.DoEvents();
+            }
+            x = Browser.Document;
+            return x;
+        }
+
+        public List<clsPicLinks> GetPicList(string url)
+        {
+
+            HtmlDocument hdoc = GetHTMLFromString(url);
+            List<clsPicLinks> list = new List<clsPicLinks>();
+            foreach (HtmlElement link in hdoc.Links)
+            {
+                if (link.GetAttribute("href").IndexOf("imgres?") != -1)
+                {
+                    
+                    
+
+                    clsPicLinks cs = new clsPicLinks();
+                    cs.PicURL = GlobalState.GetPicURL(link.GetAttribute("href"));
+                    cs.PicName = cs.PicURL.Substring(cs.PicURL.LastIndexOf(@"/") + 1);
+                    cs.PicWidth = GlobalState.GetPicWidth(link.GetAttribute("href"));
+                    cs.PicHeight = GlobalState.GetPicHeight(link.GetAttribute("href"));
+                    cs.ThumbName = GlobalState.GetPicThumb(link.GetAttribute("href")) + cs.PicURL;
+                    cs.PicSize = GlobalState.GetPicSize(link.GetAttribute("href")) + "KB";
+                    list.Add(cs);
+                }
+            }
+            return list;
+        }
+    }
+}
