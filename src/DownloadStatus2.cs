@@ -133,7 +133,7 @@ namespace GISO
 
                         if (dpc.PicName == cs.PicName && dpc.PicURL == cs.PicURL)
                         {
-                            dpc.FullSize = cs.FullSize;
+                            dpc.FullSize = cs.FullSize / 1024;
                             dpc.UpdateStatus((int)(cs.SizeSoFar / 1024), (int)cs.Percentage);
                             break;
 
@@ -215,7 +215,6 @@ namespace GISO
             // 
             this.bindingSource1.DataMember = "Pictures";
             this.bindingSource1.DataSource = this.downloadStatusDS1;
-            this.bindingSource1.Sort = "PicName";
             // 
             // timer1
             // 
@@ -253,6 +252,7 @@ namespace GISO
             this.Load += new System.EventHandler(this.DownloadStatus2_Load);
             ((System.ComponentModel.ISupportInitialize)(this.downloadStatusDS1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSource1)).EndInit();
+            this.bindingSource1.Sort = "PicName";
             this.ResumeLayout(false);
 
     }
