@@ -55,6 +55,7 @@ namespace GISO
         {
             List<clsPicDownloadStatus> list = DownloadStatusVars.list;
 			try {
+                lock (list)
                 foreach (clsPicDownloadStatus cs in list)
                 {
                     ImageUserControl.DownloadProgressControl dpc = new ImageUserControl.DownloadProgressControl();
@@ -114,6 +115,7 @@ namespace GISO
             downloadStatusDS1.Pictures.Clear();
             List<clsPicDownloadStatus> list = DownloadStatusVars.list;
 			try {
+                lock (list)
                 foreach (clsPicDownloadStatus cs in list)
                 {
                     if (cs.Percentage < 100)

@@ -12,19 +12,22 @@ namespace GISO
         public static void NewDownload(clsPicDownloadStatus cs)
         {
             
-            list.Add(cs);
+            lock (list)
+                list.Add(cs);
             
         }
 
         public static void ClearList()
         {
-            list.Clear();
+            lock (list)
+                list.Clear();
         }
 
         public static void UpdateDownload(string picname, string picurl, double percentage, double sizesofar, double fullsize)
         {
             try
             {
+                lock (list)
                 foreach (clsPicDownloadStatus cs in list)
                 {
 

@@ -26,7 +26,7 @@ namespace GISO
             WebClient client = new WebClient();
             try
             {
-                client.DownloadFile(url, Application.StartupPath + @"\downloads\" + searchFolder + @"\" + picname);
+                client.DownloadFile(url, Application.StartupPath + @"\downloads\" + searchFolder + @"\" + picname.Substring(picname.LastIndexOfAny(new char[] { '/', '\\' }) + 1));
             }
             catch(System.Exception)
             {
@@ -72,7 +72,7 @@ namespace GISO
             cs.FullSize = 0;
             DownloadStatusVars.NewDownload(cs);
 
-            client.DownloadFileAsync(uri, Application.StartupPath + @"\downloads\" + SearchFolder + @"\" + currentCS.PicName);
+            client.DownloadFileAsync(uri, Application.StartupPath + @"\downloads\" + SearchFolder + @"\" + currentCS.PicName.Substring(currentCS.PicName.LastIndexOfAny(new char[] { '/', '\\' }) + 1));
         }
 
 

@@ -36,6 +36,8 @@ namespace GISO.Tests
                 List<clsPicLinks> picList = new List<clsPicLinks>();
                 foreach (string name in new[] { "small.png", "large.png" })
                     picList.Add(new clsPicLinks { PicName = name, PicURL = server.BaseURL + name });
+                // a name taken from a link may hold path characters: the picture still lands in its folder
+                picList.Add(new clsPicLinks { PicName = @"..\copy.png", PicURL = server.BaseURL + "small.png" });
                 DownloadStatus2 dlS = new DownloadStatus2();
                 dlS.GetPicList = picList;
                 dlS.SaveFolder = folder;
@@ -44,6 +46,7 @@ namespace GISO.Tests
 
                 Assert.Equal(small, File.ReadAllBytes(Saved(folder, "small.png")));
                 Assert.Equal(large, File.ReadAllBytes(Saved(folder, "large.png")));
+                Assert.Equal(small, File.ReadAllBytes(Saved(folder, "copy.png")));
                 Directory.Delete(Saved(folder, ""), true);
             }
         }
@@ -58,6 +61,8 @@ namespace GISO.Tests
                 new clsDownload(server.BaseURL + "small.png", "small.png", folder);
 
                 Assert.Equal(small, File.ReadAllBytes(Saved(folder, "small.png")));
+                new clsDownload(server.BaseURL + "large.png", @"..\large.png", folder);
+                Assert.Equal(large, File.ReadAllBytes(Saved(folder, "large.png")));
                 Assert.Null(Record.Exception(() => new clsDownload(server.BaseURL + "missing.png", "missing.png", folder)));
                 Directory.Delete(Saved(folder, ""), true);
             }
