@@ -40,12 +40,12 @@ namespace GISO
                     
 
                     clsPicLinks cs = new clsPicLinks();
-                    cs.PicURL = GlobalState.GetPicURL(link.GetAttribute("href"));
+                    cs.PicURL = clsLinkParser.GetPicURL(link.GetAttribute("href"));
                     cs.PicName = cs.PicURL.Substring(cs.PicURL.LastIndexOf(@"/") + 1);
-                    cs.PicWidth = GlobalState.GetPicWidth(link.GetAttribute("href"));
-                    cs.PicHeight = GlobalState.GetPicHeight(link.GetAttribute("href"));
-                    cs.ThumbName = GlobalState.GetPicThumb(link.GetAttribute("href")) + cs.PicURL;
-                    cs.PicSize = GlobalState.GetPicSize(link.GetAttribute("href")) + "KB";
+                    cs.PicWidth = clsLinkParser.GetPicWidth(link.GetAttribute("href"));
+                    cs.PicHeight = clsLinkParser.GetPicHeight(link.GetAttribute("href"));
+                    cs.ThumbName = clsLinkParser.GetPicThumb(link.GetAttribute("href")) + cs.PicURL;
+                    cs.PicSize = clsLinkParser.GetPicSize(link.GetAttribute("href")) + "KB";
                     list.Add(cs);
                 }
             }
