@@ -9,12 +9,6 @@ namespace GISO
 
         public HtmlDocument GetHTMLFromString(string url)
         {
-            HtmlDocument x;
-
-
-            
-            
-            
             WebBrowser Browser = new WebBrowser();
             Browser.Navigate(url);
 
@@ -23,8 +17,7 @@ namespace GISO
             {
                 Application.DoEvents();
             }
-            x = Browser.Document;
-            return x;
+            return Browser.Document;
         }
 
         public List<clsPicLinks> GetPicList(string url)
