@@ -178,8 +178,6 @@ namespace GISO
 
         }
 
-        #region Windows Form Designer generated code
-
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
@@ -259,6 +257,5 @@ namespace GISO
 
     }
 		#endregion
-    #endregion
     }
 }
