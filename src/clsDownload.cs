@@ -17,6 +17,12 @@ namespace GISO
         string SearchFolder;
 
 
+        //only the part after the last '/' or '\', so the picture stays in its search folder
+        static string FileName(string picname)
+        {
+            return picname.Substring(picname.LastIndexOfAny(new char[] { '/', '\\' }) + 1);
+        }
+
         public clsDownload(string url, string picname, string searchFolder)
         {
             if (!System.IO.Directory.Exists(Application.StartupPath + @"\downloads\" + searchFolder + @"\"))
@@ -26,7 +32,7 @@ namespace GISO
             WebClient client = new WebClient();
             try
             {
-                client.DownloadFile(url, Application.StartupPath + @"\downloads\" + searchFolder + @"\" + picname.Substring(picname.LastIndexOfAny(new char[] { '/', '\\' }) + 1));
+                client.DownloadFile(url, Application.StartupPath + @"\downloads\" + searchFolder + @"\" + FileName(picname));
             }
             catch(System.Exception)
             {
@@ -72,7 +78,7 @@ namespace GISO
             cs.FullSize = 0;
             DownloadStatusVars.NewDownload(cs);
 
-            client.DownloadFileAsync(uri, Application.StartupPath + @"\downloads\" + SearchFolder + @"\" + currentCS.PicName.Substring(currentCS.PicName.LastIndexOfAny(new char[] { '/', '\\' }) + 1));
+            client.DownloadFileAsync(uri, Application.StartupPath + @"\downloads\" + SearchFolder + @"\" + FileName(currentCS.PicName));
         }
 
 
